@@ -496,6 +496,7 @@ public class CarParkGameRule : MonoBehaviour
     /// </summary>
     public void OnNextLevel()
     {
+        TimeManager.scale = 1;
         if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)
         {
             Loading.LoadScene("Cover", "Loading");

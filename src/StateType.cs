@@ -1,0 +1,6 @@
+public enum StateType
+{
+    Start,
+    InGame,
+    Hurt,
+}
