@@ -146,6 +146,7 @@ public class JobTests
         Assert.Equal("False", Get("Fail.activeSelf"));
         Run("wait 3");
         Assert.Equal("True", Get("Fail.activeSelf"));
+        Run("call UI.OpenFail");
         Assert.Equal(1, Count("[sound] play TimeOut"));
         Assert.Equal(1, Count("[ui] show Fail"));
         Assert.Equal(0, TimeManager.scale);
