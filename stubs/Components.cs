@@ -93,9 +93,10 @@ namespace UnityEngine
         public WrapMode wrapMode;
         public List<AnimationClip> clips = new List<AnimationClip>();
         AnimationClip playing;
+        string current;
         float startTime;
 
-        public bool isPlaying => playing != null && (wrapMode == WrapMode.Loop || Time.time - startTime < playing.length);
+        public bool isPlaying => current != null && playing != null && (wrapMode == WrapMode.Loop || Time.time - startTime < playing.length);
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -107,15 +108,20 @@ namespace UnityEngine
 
         public bool Play(string animation, PlayMode mode)
         {
+            current = animation;
             playing = clips.FirstOrDefault(c => c.name == animation);
             startTime = Time.time;
             Debug.Log($"[animation] {name} plays {animation}");
             return playing != null;
         }
 
-        public void CrossFade(string animation) => Play(animation);
+        // Goes on with the same clip while it plays (or while it is one this object lacks).
+        public void CrossFade(string animation)
+        {
+            if (animation != current || playing != null && !isPlaying) Play(animation);
+        }
 
-        public void Stop() => playing = null;
+        public void Stop() => current = null;
     }
 
     public class Animator : Behaviour
