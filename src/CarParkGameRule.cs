@@ -496,7 +496,6 @@ public class CarParkGameRule : MonoBehaviour
     /// </summary>
     public void OnNextLevel()
     {
-        TimeManager.scale = 1;
         if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)
         {
             Loading.LoadScene("Cover", "Loading");

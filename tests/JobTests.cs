@@ -236,7 +236,6 @@ public class JobTests
         Run("wait 0.2", "set CarParkGameRule.time 0", "wait 2", "call CarParkGameRule.OnNextLevel", "wait 0.1");
         Assert.Equal("Garage", Application.loadedLevelName);
         Assert.Equal(2, User.nowlevel);
-        Assert.Equal(1, TimeManager.scale);
     }
 
     [Fact]
