@@ -57,7 +57,7 @@ public static class Shell
             case "set":
             {
                 var (go, name) = Split(w[1]);
-                var target = Members(go).First(o => Member(o, name) != null);
+                var target = Members(go).FirstOrDefault(o => Member(o, name) != null) ?? throw new ArgumentException("no member " + w[1]);
                 var m = Member(target, name);
                 var value = Convert(string.Join(' ', w.Skip(2)), m is FieldInfo f ? f.FieldType : ((PropertyInfo)m).PropertyType, go);
                 if (m is FieldInfo field) field.SetValue(target, value); else ((PropertyInfo)m).SetValue(target, value);
@@ -66,7 +66,7 @@ public static class Shell
             case "get":
             {
                 var path = w[1].Split('.');
-                object value = Members(Find(path[0])).First(o => Member(o, path[1]) != null);
+                object value = Members(Find(path[0])).FirstOrDefault(o => Member(o, path[1]) != null) ?? throw new ArgumentException("no member " + w[1]);
                 foreach (var name in path.Skip(1)) value = Value(value, name);
                 return Format(value);
             }

@@ -2,7 +2,6 @@
 // Behaviour, MonoBehaviour, Transform): plain C#, only what the game's scripts call. Host.cs runs
 // the frame loop over these objects.
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
