@@ -13,7 +13,6 @@ namespace UnityEngine
             public string method;
             public Action action;
             public float due, rate;
-            public bool unscaled;
         }
 
         internal static bool building;
@@ -36,8 +35,7 @@ namespace UnityEngine
             try { return build(); } finally { building = was; }
         }
 
-        internal static void Later(float delay, bool unscaled, Action action) =>
-            invokes.Add(new Timer { action = action, unscaled = unscaled, due = (unscaled ? Time.unscaledTime : Time.time) + delay });
+        internal static void Later(float delay, Action action) => invokes.Add(new Timer { action = action, due = Time.time + delay });
 
         internal static void Wake(Component c)
         {
@@ -55,7 +53,7 @@ namespace UnityEngine
 
         // Calls a script's method by name, private ones too, as the engine calls its messages; an
         // exception is printed and the frame goes on.
-        internal static bool Call(object target, string method, params object[] args)
+        internal static void Call(object target, string method, params object[] args)
         {
             var key = (target.GetType(), method, args.Length);
             if (!methods.TryGetValue(key, out var info))
@@ -65,10 +63,9 @@ namespace UnityEngine
                         .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Length);
                 methods[key] = info;
             }
-            if (info == null) return false;
+            if (info == null) return;
             try { info.Invoke(target, args); }
             catch (TargetInvocationException e) { Debug.Log(e.InnerException + "\n  (in " + target.GetType().Name + "." + method + ")"); }
-            return true;
         }
 
         static bool Runs(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
@@ -78,7 +75,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
             var live = GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Runs).ToList();
             foreach (var b in live.Where(b => !b.started))
             {
@@ -91,7 +87,7 @@ namespace UnityEngine
                 if (!Runs(owner) || !co.routine.MoveNext()) coroutines.Remove((owner, co));
             foreach (var t in invokes.ToArray())
             {
-                if (t.due > (t.unscaled ? Time.unscaledTime : Time.time) + 1e-4f) continue;
+                if (t.due > Time.time + 1e-4f) continue;
                 if (t.rate > 0 && t.owner) t.due += t.rate; else invokes.Remove(t);
                 if (t.action != null) t.action();
                 else if (t.owner) Call(t.owner, t.method);
@@ -107,7 +103,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
     }
 
     public static class Screen

@@ -27,7 +27,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t)
         {
-            if (t > 0) { Host.Later(t, false, () => Destroy(obj)); return; }
+            if (t > 0) { Host.Later(t, () => Destroy(obj)); return; }
             if (!obj) return;
             if (obj is GameObject go)
             {
