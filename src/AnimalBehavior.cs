@@ -116,9 +116,9 @@ public class AnimalBehavior : MonoBehaviour
     // 笑声
     public void laugh()
     {
-        // This gives 1 to 3, so an isLaugh of 1, 2 or 3 plays on about one clip change in three.
-        // Other values never play.
-        int index = Random.Range(1, 4);
+        // This gives only 1 or 2, so an isLaugh of 3 never plays. A value of 1 or 2 plays on about
+        // half the clip changes.
+        int index = Random.Range(1, 3);
         print("sound:" + index);
         if (index == isLaugh)
 

@@ -263,7 +263,7 @@ public class CarParkGameRule : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (isEndAnimation && !followCamera)
+        if (isEndAnimation && !followCamera.gameObject.activeSelf)
         {
             followCamera.gameObject.SetActive(true);
         }
@@ -334,6 +334,7 @@ public class CarParkGameRule : MonoBehaviour
     void MissionComplete(NotificationCenter.Notification note)
     {
         showCompleteTip();
+        isWin = true;
         TimeManager.scale = 0.3f;
         MasterAudio.StopAllPlaylists();
         MasterAudio.StopAllOfSound("police");

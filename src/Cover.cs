@@ -70,6 +70,7 @@ public class Cover : MonoBehaviour
 
     public void OnCloseSetting()
     {
+        isSettingOpen = false;
         UITween.HideTween("Setting");
     }
 

@@ -25,10 +25,7 @@ public class SceneAnimal : MonoBehaviour {
     }
     void Update()
     {
-        // laugh also runs every frame, so the chance is checked per frame as well as on each clip
-        // change.
         ingameState();
-        laugh();
     }
 
     // 游戏中的动作
@@ -55,7 +52,7 @@ public class SceneAnimal : MonoBehaviour {
     public void laugh()
     {
         // This gives only 1 or 2, so an isLaugh of 3 never plays. A value of 1 or 2 plays on about
-        // half the calls.
+        // half the clip changes.
         int index = Random.Range(1, 3);
         print("sound:" + index);
         if (index == isLaugh)

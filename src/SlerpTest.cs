@@ -20,7 +20,7 @@ public class SlerpTest : MonoBehaviour {
         // This goes from 0 to 1 over times seconds, e.g. 0.5 after 5 s when times is 10. Slerp
         // clamps values above 1, so the object stops at end.
         float allTime = (Time.time - startime) / times;
-        transform.position = Vector3.Slerp(start, end, allTime);
+        transform.position = Vector3.Slerp(start, end, allTime) + mid.position;
     }
 
 

@@ -165,13 +165,17 @@ public class JobTests
     {
         Main.Sington().GetNowLevelData(1).nowStars = 1;
         StartLevel(1);
-        Run("enter CarParkTrigger Bus(Clone)", "wait 0.1");
+        Run("enter CarParkTrigger Bus(Clone)");
+        float left = Rule.time;
+        Run("wait 0.1");
         Assert.Equal("True", Get("CompleteTip.activeSelf"));
         Assert.Equal("False", Get("Bus(Clone).canControl"));
         Assert.Equal(1, Count("[sound] play LevelComplete"));
         Run("wait 4");
         Assert.Equal("True", Get("Win.activeSelf"));
         Assert.Equal("True", Get("Star3.activeSelf"));
+        // The clock stops on the win.
+        Assert.Equal(left, Rule.time);
         int bonus = (int)Rule.time * 10;
         // Two stars beyond the stored best, 50 each.
         Assert.Equal("100", Get("StarBonus.text"));
@@ -331,8 +335,8 @@ public class JobTests
         Run("new Door", "add Door MeshRenderer", "add Door ColorDoor", "new Frames", "add Frames FrameImageAnimation",
             "new F1 Frames", "new F2 Frames", "set Frames.frames F1,F2", "set Frames.frameInterval 0.5",
             "new Box", "add Box boxTrigger", "new Sp", "add Sp Image", "new End", "add End Image", "set End.position 5,5,0",
-            "set Box.sp Sp", "set Box.endsp End", "set Box.time 1", "new Rise", "set Rise.position 10,0,0", "new Set", "set Set.position 0,10,0",
-            "new Mid", "new Arc", "add Arc SlerpTest", "set Arc.rise Rise", "set Arc.set Set", "set Arc.mid Mid", "set Arc.times 2",
+            "set Box.sp Sp", "set Box.endsp End", "set Box.time 1", "new Rise", "set Rise.position 10,0,5", "new Set", "set Set.position 0,10,5",
+            "new Mid", "set Mid.position 0,0,5", "new Arc", "add Arc SlerpTest", "set Arc.rise Rise", "set Arc.set Set", "set Arc.mid Mid", "set Arc.times 2",
             "new Dancer", "add Dancer Animator", "add Dancer DancePeople", "new P1", "set P1.position 0,0,1", "new P2", "set P2.position 0,0,2",
             "wait 0.1", "enter Box Bus(Clone)", "call Dancer.WalkToTarget P1,P2", "wait 0.2");
         // 9 frames: the door's first step has ended.
@@ -343,11 +347,11 @@ public class JobTests
         Assert.Equal("(0.00, 0.00, 0.00)", Get("F1.localScale"));
         Assert.Equal((Color.green * 0.5f).ToString(), Get("Door.material.color"));
         var arc = GameObject.Find("Arc").transform.position;
-        Assert.True(arc.x > 1 && arc.y > 1 && Math.Abs(arc.magnitude - 10) < 0.01f);
+        Assert.True(arc.x > 1 && arc.y > 1 && arc.z == 5 && Math.Abs((arc - new Vector3(0, 0, 5)).magnitude - 10) < 0.01f);
         Run("wait 1.8");
         Assert.Equal("(1.00, 1.00, 1.00)", Get("F1.localScale"));
         Assert.Equal("(5.00, 5.00, 0.00)", Get("Sp.position"));
-        Assert.True(Vector3.Distance(new Vector3(0, 10, 0), GameObject.Find("Arc").transform.position) < 0.01f);
+        Assert.True(Vector3.Distance(new Vector3(0, 10, 5), GameObject.Find("Arc").transform.position) < 0.01f);
         Assert.Contains("[animator] Dancer plays dance", output.ToString());
         Run("wait 3");
         Assert.Equal("UphillWalk", Get("Dancer.state"));
@@ -390,9 +394,11 @@ public class JobTests
     {
         StartLevel(1);
         Run("new Goat(Clone)", "add Goat(Clone) Animation", "add Goat(Clone) SceneAnimal", "set Goat(Clone).aniobj Goat(Clone)",
-            "set Goat(Clone).ingameAnimations graze,jump", "set Goat(Clone).isLaugh 1", "wait 3");
+            "set Goat(Clone).ingameAnimations graze,jump", "set Goat(Clone).isLaugh 1", "wait 20");
         Assert.Contains("[sound] play Goat\n", output.ToString());
         Assert.True(Count("Goat(Clone) plays") >= 3);
+        // A laugh only on a clip change.
+        Assert.True(Count("[sound] play Goat\n") <= Count("Goat(Clone) plays"));
     }
 
     [Fact]
