@@ -128,7 +128,7 @@ public class CarParkUICtrl : MonoBehaviour {
     public void SetMoneyBar(int nowmoney,int totalmoney)
     {
         // totalmoney of 0 makes the fill NaN or infinite.
-        moneybar.DOFillAmount((float)nowmoney / (float)totalmoney, 0.3f);
+        moneybar.DOFillAmount((float)nowmoney / totalmoney, 0.3f);
         nowGetMoneytxt.text = nowmoney + "/" + totalmoney;
     }
 

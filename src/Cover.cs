@@ -27,7 +27,7 @@ public class Cover : MonoBehaviour
             music.isOn = false;
         }
 
-        var mainsington = Main.Sington();
+        Main.Sington();
         
     }
     public void OnSound(bool ison)
