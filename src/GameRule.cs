@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GameRule : MonoBehaviour
 {
-    public static GameRule t;
+    public static GameRule single;
     public bool isEndAnimation;    // 标识碰撞动画是否结束
     public bool isDead;             //是否死亡
     public bool startGame;
@@ -12,7 +12,7 @@ public class GameRule : MonoBehaviour
     {
         // Set in Awake so other scripts can use it from their Start. The last instance to wake is
         // the one kept.
-        t = this;
+        single = this;
     }
 
     void Start()

@@ -7,13 +7,13 @@ public class LoaderAnimal : MonoBehaviour {
 	void Start () {
         // Loads the prefab named by the enum value. If none is found, the cast gives null and the
         // lines below throw.
-        GameObject t=  Instantiate(Resources.Load("animalprefab/"+animal.ToString()))as GameObject;
+        GameObject animalObject=  Instantiate(Resources.Load("animalprefab/"+animal.ToString()))as GameObject;
         // The marker and direction meshes are hidden at runtime.
         GetComponent<MeshRenderer>().enabled = false;
         dire.GetComponent<MeshRenderer>().enabled = false;
         // Spawns 0.5 units below the marker, using its rotation.
-        t.transform.position = new Vector3(transform.position.x,transform.position.y-0.5f,transform.position.z);
-        t.transform.rotation = transform.rotation;
+        animalObject.transform.position = new Vector3(transform.position.x,transform.position.y-0.5f,transform.position.z);
+        animalObject.transform.rotation = transform.rotation;
     }
 	
 	// Update is called once per frame
