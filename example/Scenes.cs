@@ -43,7 +43,7 @@ public static class Scenes
             int level = n;
             Host.AddPrefab("Level/Level" + n, () => Level(level));
         }
-        foreach (var car in Main.Sington().GetGameDate().cars.Keys) Host.AddPrefab("Bus/" + car, () => Car(car));
+        foreach (var car in Main.Sington().GetGameData().cars.Keys) Host.AddPrefab("Bus/" + car, () => Car(car));
         foreach (var animal in Enum.GetNames(typeof(Animal))) Host.AddPrefab("animalprefab/" + animal, () => AnimalPrefab(animal));
         Host.AddPrefab("TripleFire", () => new GameObject("TripleFire"));
     }

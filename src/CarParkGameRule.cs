@@ -133,7 +133,7 @@ public class CarParkGameRule : MonoBehaviour
         light.SetActive(false);
 
         GameDataEditor.GDECarData cardata;
-        Main.Sington().GetGameDate().TryGetCustom(Main.Sington().GetUserData().nowcar, out cardata);
+        Main.Sington().GetGameData().TryGetCustom(Main.Sington().GetUserData().nowcar, out cardata);
 
         // DetactTime only polls time, so it must start after time is set from the level data.
         StartCoroutine(DetactTime());

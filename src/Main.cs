@@ -26,7 +26,7 @@ public class Main
         public bool isunlcok;
     }
 
-    public class GameDate
+    public class GameData
     {
         public Dictionary<string, GDECarData> cars = new Dictionary<string, GDECarData>();
 
@@ -36,18 +36,18 @@ public class Main
         }
     }
 
-    static Main sington;
+    static Main instance;
     UserData userData = new UserData();
     List<LevelData> levels = new List<LevelData>();
-    GameDate gameDate = new GameDate();
+    GameData gameData = new GameData();
 
     public static Main Sington()
     {
-        if (sington == null)
+        if (instance == null)
         {
-            sington = new Main();
+            instance = new Main();
         }
-        return sington;
+        return instance;
     }
 
     Main()
@@ -55,23 +55,23 @@ public class Main
         string text = ((TextAsset)Resources.Load("GameData")).text;
         foreach (string line in text.Split('\n'))
         {
-            string[] f = line.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
-            if (f.Length == 0 || f[0].StartsWith("#"))
+            string[] fields = line.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+            if (fields.Length == 0 || fields[0].StartsWith("#"))
             {
                 continue;
             }
-            if (f[0] == "car")
+            if (fields[0] == "car")
             {
-                gameDate.cars[f[1]] = new GDECarData();
+                gameData.cars[fields[1]] = new GDECarData();
             }
-            else if (f[0] == "level")
+            else if (fields[0] == "level")
             {
-                float[] v = f.Skip(1).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+                float[] values = fields.Skip(1).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
                 // Only the first level starts unlocked.
-                levels.Add(new LevelData { Time = v[0], g1st = v[1], g2st = v[2], g3st = v[3], money = (int)v[4], isunlcok = levels.Count == 0 });
+                levels.Add(new LevelData { Time = values[0], g1st = values[1], g2st = values[2], g3st = values[3], money = (int)values[4], isunlcok = levels.Count == 0 });
             }
         }
-        userData.nowcar = gameDate.cars.Keys.First();
+        userData.nowcar = gameData.cars.Keys.First();
     }
 
     public UserData GetUserData()
@@ -91,8 +91,8 @@ public class Main
         return levels[level - 1];
     }
 
-    public GameDate GetGameDate()
+    public GameData GetGameData()
     {
-        return gameDate;
+        return gameData;
     }
 }

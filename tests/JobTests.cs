@@ -15,7 +15,7 @@ public class JobTests
     public JobTests()
     {
         Console.SetOut(output);
-        typeof(Main).GetField("sington", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(Main).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         TimeManager.scale = 1;
         Input.values.Clear();
         foreach (var key in new[] { "FristTime", "CtrlType", "NowCamera", "OpenLight" }) PlayerPrefs.SetInt(key, 0);
