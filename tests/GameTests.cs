@@ -5,14 +5,14 @@ using Xunit;
 // The game keeps statics (the rule's single, Main, PlayerPrefs): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job started as the program starts it: example/'s scenes and frames, driven by its commands.
-public class JobTests
+// Each feature started as the program starts it: example/'s scenes and frames, driven by its commands.
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    static JobTests() => Scenes.Register();
+    static GameTests() => Scenes.Register();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         typeof(Main).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
